@@ -1,0 +1,85 @@
+using UnityEngine;
+
+/// <summary>
+/// ExecuteInEditMode makes Update run in the editor too, so the line redraws while the control
+/// points are dragged.
+/// </summary>
+[ExecuteInEditMode]
+public class Bezier : MonoBehaviour
+{
+    public Transform point0, point1, point2, point3;
+    [Range(0,1)]
+    public float t;
+    public LineRenderer line;
+    public int numOfPoints = 50;
+
+    /// <summary>
+    /// This array only grows, so it can hold more entries than numOfPoints after the count is
+    /// lowered.
+    /// </summary>
+    private Vector3[] positions = new Vector3[50];
+    // Start is called before the first frame update
+    void Start()
+    {
+      
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+          line.positionCount = numOfPoints;
+        DrawLinesCurve();
+    }
+    void DrawLinesCurve()
+    {
+        if (positions.Length < numOfPoints)
+        {
+            positions = new Vector3[numOfPoints];
+        }
+        // Samples start at t = 1/numOfPoints, so point0 itself is never placed; with 4 points t is
+        // 0.25, 0.5, 0.75, 1.
+        for (int i = 1; i < numOfPoints + 1; i++)
+        {
+            t = i / (float)numOfPoints;
+            positions[i - 1] = CalculateCubicBezierCurve(t, point0.position, point1.position, point2.position, point3.position);
+            Debug.Log(t);
+        }
+        line.SetPositions(positions);
+    }
+    Vector3 CalculateLinearBezrirCurve(float t,Vector3 p0,Vector3 p1)
+    {
+        Vector3 p = p0 + t*(p1-p0);
+        return p;
+    }
+    Vector3 CalculateQuadradicBezierCurve(float t , Vector3 p0, Vector3 p1, Vector3 p2)
+    {
+        float u = 1 - t;
+        float tt = u * u;
+        float uu = t * t;
+
+        Vector3 p = tt * p0;
+        p += 2 * u * t * p1;
+        p += uu * p2;
+
+        return p;
+
+    }
+    Vector3 CalculateCubicBezierCurve(float t, Vector3 p0, Vector3 p1, Vector3 p2 ,Vector3 p3)
+    {
+        float u = 1 - t;
+        // Despite the names, tt and ttt hold powers of (1 - t), while uu and uuu hold powers of t.
+        float tt = u*u;
+        float ttt = u*u*u;
+        float uu = t * t;
+        float uuu = t * t * t;
+        
+        // Weights at t = 0.5 are 0.125, 0.375, 0.375 and 0.125, and they always sum to 1.
+        Vector3 p = ttt*p0;
+        p += 3*tt*t*p1;
+        p += 3*u*uu*p2;
+        p += uuu*p3;
+
+        return p;
+
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
+
+
+public class MovementTutorial : Tutorial
+{
+    public string Axis_X;
+    public string Axis_Y;
+    public float movementTime;
+    private float timer;
+
+    public override void CheckIfHappening()
+    {
+        // Only positive axis values count. Time adds up across separate movements.
+        if(CrossPlatformInputManager.GetAxis(Axis_X) > 0 || CrossPlatformInputManager.GetAxis(Axis_Y) > 0)
+        {
+            timer += Time.deltaTime;
+      
+            if(timer >= movementTime)
+            {
+                TutorialManager.Instance.CompleteTutorial();
+            }
+            
+        }
+
+        base.CheckIfHappening();
+    }
+}
