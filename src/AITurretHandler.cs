@@ -3,6 +3,9 @@ using UnityEngine;
 [RequireComponent(typeof(SphereCollider))]
 public class AITurretHandler : MonoBehaviour,IKillable
 {
+    public delegate void EnemyKilled();
+    public static event EnemyKilled OnEnemyKilled;
+
     public Turret turret;
     public bool targetInsight = false;
     public SphereCollider triggerCol;
@@ -81,6 +84,10 @@ public class AITurretHandler : MonoBehaviour,IKillable
 
         // Set after the gun is released, and it stops Update from ticking the turret.
         isDead = true;
+        if(OnEnemyKilled != null)
+        {
+            OnEnemyKilled();
+        }
         SoundManager.Instance.PlayEffect(SoundManager.Instance.Blast);
         if(rootObject != null)
         {

@@ -8,10 +8,12 @@ public class DestroyEnemyShip : Tutorial
 
     void OnEnable()
     {
+        AITurretHandler.OnEnemyKilled += OnEnemyKilled;
     }
 
     void OnDisable()
     {
+        AITurretHandler.OnEnemyKilled -= OnEnemyKilled;
     }
 
     /// <summary>

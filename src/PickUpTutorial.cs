@@ -7,10 +7,12 @@ public class PickUpTutorial : Tutorial
     private bool picked;
     void OnEnable()
     {
+        AmmoPickup.OnAmmoPicked += OnAmmoPicked;
     }
 
     void OnDisable()
     {
+        AmmoPickup.OnAmmoPicked -= OnAmmoPicked;
     }
 
     /// <summary>
