@@ -49,7 +49,7 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
         public static void Quit() { Debug.Log("Application.Quit"); }
-        public static void LoadLevel(string name) { Debug.Log("Application.LoadLevel: " + name); }
+        public static void LoadLevel(string name) { Host.AskScene(name); }
     }
 
     public static class AudioListener
@@ -149,7 +149,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static void LoadScene(int sceneBuildIndex) { Debug.Log("SceneManager.LoadScene: " + sceneBuildIndex); }
+        public static void LoadScene(int sceneBuildIndex) { Host.AskScene(sceneBuildIndex.ToString()); }
     }
 }
 
