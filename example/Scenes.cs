@@ -19,7 +19,7 @@ public static class Scenes
     {
         Managers();
         Enemy(22);
-        RailRoad junction = Make("Junction", null, new Vector3(0, 1, 50)).AddComponent<RailRoad>();
+        RailRoad junction = Make("Junction", null, new Vector3(0, 1, 60)).AddComponent<RailRoad>();
         junction.isJunction = true;
         Trigger(junction.gameObject);
         junction.junctionPanel = Panel("JunctionPanel");
@@ -27,7 +27,7 @@ public static class Scenes
         for (int i = 0; i < 2; i++)
         {
             junction.paths[i] = Make("Path" + i, null, Vector3.zero).transform;
-            Destination end = Make("Destination", junction.paths[i], new Vector3(0, 1, 90)).AddComponent<Destination>();
+            Destination end = Make("Destination", junction.paths[i], new Vector3(0, 1, 100)).AddComponent<Destination>();
             end.isDestination = i == 0;
             Trigger(end.gameObject);
         }
