@@ -7,9 +7,9 @@ public static class Scenes
 {
     public static void Menu()
     {
-        Make("GameManager", null, Vector3.zero).AddComponent<GameManager>().leaderBoardID = "top_distance";
-        MainMenu menu = Make("MainMenu", null, Vector3.zero).AddComponent<MainMenu>();
-        menu.ExitDialog = Make("ExitDialog", menu.transform, Vector3.zero);
+        Make("GameManager").AddComponent<GameManager>().leaderBoardID = "top_distance";
+        MainMenu menu = Make("MainMenu").AddComponent<MainMenu>();
+        menu.ExitDialog = Make("ExitDialog", menu.transform);
         menu.ExitDialog.SetActive(false);
     }
 
@@ -26,7 +26,7 @@ public static class Scenes
         junction.paths = new Transform[2];
         for (int i = 0; i < 2; i++)
         {
-            junction.paths[i] = Make("Path" + i, null, Vector3.zero).transform;
+            junction.paths[i] = Make("Path" + i).transform;
             Destination end = Make("Destination", junction.paths[i], new Vector3(0, 1, 100)).AddComponent<Destination>();
             end.isDestination = i == 0;
             Trigger(end.gameObject);
@@ -38,10 +38,10 @@ public static class Scenes
     {
         Managers();
         LevelManager.Instance.Game_Elements.LevelComplete_Text = "Training Complete";
-        TutorialManager manager = Make("TutorialManager", null, Vector3.zero).AddComponent<TutorialManager>();
+        TutorialManager manager = Make("TutorialManager").AddComponent<TutorialManager>();
         manager.tutorialPanel = Panel("TutorialPanel");
         manager.expText = manager.tutorialPanel.transform.GetChild(0).GetComponent<Text>();
-        manager.indicator = Make("Indicator", null, Vector3.zero).transform;
+        manager.indicator = Make("Indicator").transform;
 
         KeyTutorial keys = Step<KeyTutorial>(0, "Press Jump and Fire1");
         keys.keys = new List<string> { "Jump", "Fire1" };
@@ -65,35 +65,35 @@ public static class Scenes
     // Managers, camera rig and the train, shared by the level and the training.
     static void Managers()
     {
-        Make("GameManager", null, Vector3.zero).AddComponent<GameManager>();
-        LevelManager level = Make("LevelManager", null, Vector3.zero).AddComponent<LevelManager>();
+        Make("GameManager").AddComponent<GameManager>();
+        LevelManager level = Make("LevelManager").AddComponent<LevelManager>();
         level.Objectives = 1;
         level.Game_Elements = new GameElements
         {
-            healthSlider = Make("HealthSlider", null, Vector3.zero).AddComponent<Slider>(),
-            engimeSlider = Make("EngineSlider", null, Vector3.zero).AddComponent<Slider>(),
-            gunCooldownSlider = Make("CooldownSlider", null, Vector3.zero).AddComponent<Slider>(),
+            healthSlider = Make("HealthSlider").AddComponent<Slider>(),
+            engimeSlider = Make("EngineSlider").AddComponent<Slider>(),
+            gunCooldownSlider = Make("CooldownSlider").AddComponent<Slider>(),
             LevelComplete = Panel("LevelComplete"),
             LevelFailed = Panel("LevelFailed"),
         };
         level.Game_Elements.engimeSlider.maxValue = 30;
 
-        GameObject sound = Make("SoundManager", null, Vector3.zero);
+        GameObject sound = Make("SoundManager");
         SoundManager sounds = sound.AddComponent<SoundManager>();
         sounds.fireSound = sound.AddComponent<AudioSource>();
         sounds.Blast = sound.AddComponent<AudioSource>();
 
-        EffectsManager effects = Make("EffectsManager", null, Vector3.zero).AddComponent<EffectsManager>();
+        EffectsManager effects = Make("EffectsManager").AddComponent<EffectsManager>();
         effects.materials = new GlobalPhysicsMaterials { phMatreials = new[] { new PhysicMaterial("Metal"), new PhysicMaterial("Wood") } };
         effects.bulletImpactEffects = new ParticleSystem[2];
         for (int i = 0; i < 2; i++)
         {
-            GameObject impact = Make("Impact" + effects.materials.phMatreials[i].name, null, Vector3.zero);
+            GameObject impact = Make("Impact" + effects.materials.phMatreials[i].name);
             effects.bulletImpactEffects[i] = impact.AddComponent<CFX_AutoStopLoopedEffect>().GetComponent<ParticleSystem>();
             impact.SetActive(false);
         }
 
-        GameObject train = Make("Train", null, Vector3.zero);
+        GameObject train = Make("Train");
         train.tag = "Player";
         train.AddComponent<Rigidbody>().drag = 1;
         train.AddComponent<ConstantForce>();
@@ -102,11 +102,11 @@ public static class Scenes
         body.size = new Vector3(2, 2, 6);
         train.AddComponent<Health>().StartingHealth = 100;
         TrainHandler handler = train.AddComponent<TrainHandler>();
-        handler.trainUI = Make("TrainUI", null, Vector3.zero);
-        handler.turretUI = Make("TurretUI", null, Vector3.zero);
+        handler.trainUI = Make("TrainUI");
+        handler.turretUI = Make("TurretUI");
         Turret(train.transform, new Vector3(0, 1.5f, 0), 10);
 
-        CameraManager rig = Make("CameraRig", null, Vector3.zero).AddComponent<CameraManager>();
+        CameraManager rig = Make("CameraRig").AddComponent<CameraManager>();
         rig.target = train.transform;
         rig.pivot = Make("Pivot", rig.transform, new Vector3(0, 3, 0)).transform;
         Shaker shaker = rig.pivot.gameObject.AddComponent<Shaker>();
@@ -125,12 +125,12 @@ public static class Scenes
         GameObject enemy = Make("Enemy", null, new Vector3(0, 0, z));
         AITurretHandler ai = enemy.AddComponent<AITurretHandler>();
         enemy.AddComponent<Health>().StartingHealth = 40;
-        BoxCollider baseBox = Make("Base", enemy.transform, Vector3.zero).AddComponent<BoxCollider>();
+        BoxCollider baseBox = Make("Base", enemy.transform).AddComponent<BoxCollider>();
         baseBox.center = new Vector3(0, 1, 0);
         baseBox.size = new Vector3(2, 2, 2);
         baseBox.sharedMaterial = Object.FindObjectOfType<EffectsManager>().materials.phMatreials[1];
         Turret(enemy.transform, new Vector3(0, 1, 0), 5);
-        ai.deathEffect = Make("DeathEffect", enemy.transform, Vector3.zero).AddComponent<CFX_AutoStopLoopedEffect>().GetComponent<ParticleSystem>();
+        ai.deathEffect = Make("DeathEffect", enemy.transform).AddComponent<CFX_AutoStopLoopedEffect>().GetComponent<ParticleSystem>();
         enemy.transform.rotation = Quaternion.Euler(0, 180, 0);
     }
 
@@ -139,8 +139,8 @@ public static class Scenes
     {
         Turret turret = Make("Turret", parent, at).AddComponent<Turret>();
         turret.gunPower = power;
-        turret.gunBase = Make("GunBase", turret.transform, Vector3.zero).transform;
-        turret.gun = Make("Gun", turret.gunBase, Vector3.zero).transform;
+        turret.gunBase = Make("GunBase", turret.transform).transform;
+        turret.gun = Make("Gun", turret.gunBase).transform;
         turret.firePoint = Make("FirePoint", turret.gun, new Vector3(0, 0, 1.5f)).transform;
         turret.firePoint.gameObject.AddComponent<LineRenderer>().positionCount = 2;
         turret.firePoint.gameObject.AddComponent<ParticleSystem>();
@@ -148,7 +148,7 @@ public static class Scenes
 
     static T Step<T>(int order, string explanation) where T : Tutorial, new()
     {
-        T step = Make(typeof(T).Name, null, Vector3.zero).AddComponent<T>();
+        T step = Make(typeof(T).Name).AddComponent<T>();
         step.order = order;
         step.explanation = explanation;
         return step;
@@ -164,13 +164,13 @@ public static class Scenes
     // An inactive UI panel with its text.
     static GameObject Panel(string name)
     {
-        GameObject panel = Make(name, null, Vector3.zero);
-        Make("Text", panel.transform, Vector3.zero).AddComponent<Text>();
+        GameObject panel = Make(name);
+        Make("Text", panel.transform).AddComponent<Text>();
         panel.SetActive(false);
         return panel;
     }
 
-    static GameObject Make(string name, Transform parent, Vector3 localPosition)
+    static GameObject Make(string name, Transform parent = null, Vector3 localPosition = default(Vector3))
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent;

@@ -155,8 +155,7 @@ public class LevelTests : SceneTest
     public void TrainDeathFailsMission()
     {
         Assert.True(Host.Until(() => trainHealth.isDead, 3000));
-        Assert.True(ui.LevelFailed.activeSelf);
-        Assert.Equal("Mission Failed", ui.LevelFailed.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal("Mission Failed", Shown(ui.LevelFailed));
         Assert.False(train.GetComponent<ConstantForce>().enabled);
         Assert.Equal(0.2f, train.GetComponent<Rigidbody>().drag);
         Aim();
@@ -189,15 +188,15 @@ public class LevelTests : SceneTest
         LevelManager level = LevelManager.Instance;
         level.Game_Elements.LevelComplete_Text = "Done";
         level.OnLevelCheck();
-        Assert.False(ui.LevelComplete.activeSelf || ui.LevelFailed.activeSelf);
+        Assert.Null(Shown(ui.LevelComplete) ?? Shown(ui.LevelFailed));
         level.Objectives = 0;
         level.OnLevelCheck();
-        Assert.Equal("Done", ui.LevelComplete.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal("Done", Shown(ui.LevelComplete));
         Assert.False(ui.LevelFailed.activeSelf);
         GameManager.Instance.GameStatus = "Loose";
         level.Game_Elements.LevelFailed_Text = "Lost";
         level.OnLevelCheck();
-        Assert.Equal("Lost", ui.LevelFailed.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal("Lost", Shown(ui.LevelFailed));
     }
 
     [Fact]
@@ -209,18 +208,18 @@ public class LevelTests : SceneTest
         trainHealth.TakeDamage(1000);
         Assert.True(Host.Until(() => LevelManager.Instance.Objectives == 0, 1200));
         Assert.False(ui.LevelComplete.activeSelf);
-        Assert.Equal("Mission Failed", ui.LevelFailed.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal("Mission Failed", Shown(ui.LevelFailed));
     }
 
     [Fact]
     public void DestinationsWinOnRightTrackAndFailOnWrong()
     {
         Program.PlayLevel(0);
-        Assert.Equal("Mission Accomplished", LevelManager.Instance.Game_Elements.LevelComplete.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal("Mission Accomplished", Shown(LevelManager.Instance.Game_Elements.LevelComplete));
         Program.PlayLevel(1);
         GameElements after = LevelManager.Instance.Game_Elements;
         Assert.False(after.LevelComplete.activeSelf);
-        Assert.Equal("You Have Chosen The Wrong Track", after.LevelFailed.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal("You Have Chosen The Wrong Track", Shown(after.LevelFailed));
     }
 
     [Fact]

@@ -22,6 +22,12 @@ public abstract class SceneTest
         return UnityEngine.Object.FindObjectOfType<T>();
     }
 
+    // The text of a result panel, or null while it is hidden.
+    protected static string Shown(GameObject panel)
+    {
+        return panel.activeSelf ? panel.GetComponentInChildren<UnityEngine.UI.Text>().text : null;
+    }
+
     protected static void Aim()
     {
         Program.Press("Fire2");

@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -30,30 +29,22 @@ namespace UnityEngine
             return null;
         }
 
-        // A copy of the original's object, its components and children, made active; references
-        // between them point into the copy.
-        public static T Instantiate<T>(T original) where T : Object
+        // An active copy of the original's object, its components and children.
+        public static T Instantiate<T>(T original) where T : Component
         {
-            GameObject source = original is Component c ? c.gameObject : (GameObject)(Object)original;
-            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            GameObject copy = Copy(source, null, map);
-            foreach (Component k in copy.components)
-                foreach (FieldInfo f in Host.Fields(k.GetType()))
-                    if (f.GetValue(k) is Object o && map.ContainsKey(o) && f.Name != "gameObject") f.SetValue(k, map[o]);
+            GameObject copy = Copy(original.gameObject, null);
             copy.activeSelf = true;
-            return (T)map[original];
+            return (T)copy.components[original.gameObject.components.IndexOf(original)];
         }
 
-        static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
+        static GameObject Copy(GameObject source, Transform parent)
         {
             GameObject go = new GameObject(source.name);
             go.activeSelf = source.activeSelf;
             go.tag = source.tag;
-            map[source] = go;
             go.transform.parent = parent;
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localRotation = source.transform.localRotation;
-            map[source.transform] = go.transform;
             foreach (Component c in source.components)
             {
                 if (c is Transform) continue;
@@ -61,9 +52,8 @@ namespace UnityEngine
                 k.gameObject = go;
                 if (k is MonoBehaviour m) { m.awoken = false; m.started = false; m.routines = new List<Routine>(); }
                 go.components.Add(k);
-                map[c] = k;
             }
-            foreach (Transform child in source.transform.children.ToArray()) Copy(child.gameObject, go.transform, map);
+            foreach (Transform child in source.transform.children.ToArray()) Copy(child.gameObject, go.transform);
             return go;
         }
     }
@@ -85,7 +75,6 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeInHierarchy { get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public bool CompareTag(string t) { return tag == t; }
 
@@ -149,7 +138,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
         public bool CompareTag(string t) { return gameObject.CompareTag(t); }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
@@ -234,7 +222,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles { set { localRotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)

@@ -34,7 +34,7 @@ namespace UnityEngine
         internal abstract Vector3 Closest(Vector3 p);
         internal abstract Vector3 half { get; }
 
-        // Distance along the ray to where it enters this collider; none when the ray starts inside.
+        // Distance along the ray to where it enters this collider.
         internal abstract bool Enter(Ray ray, out float distance);
     }
 
@@ -54,7 +54,7 @@ namespace UnityEngine
             Vector3 oc = ray.origin - worldCenter;
             float b = Vector3.Dot(oc, ray.direction), c = Vector3.Dot(oc, oc) - radius * radius;
             distance = -b - (float)Math.Sqrt(Math.Max(0, b * b - c));
-            return c > 0 && b * b - c >= 0 && distance >= 0;
+            return b * b - c >= 0 && distance >= 0;
         }
     }
 
@@ -72,21 +72,20 @@ namespace UnityEngine
 
         internal override bool Enter(Ray ray, out float distance)
         {
+            Vector3 lo = worldCenter - half, hi = worldCenter + half;
             float near = 0, far = float.MaxValue;
-            bool inside = true;
-            float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
-            Vector3 c = worldCenter, h = half;
-            float[] lo = { c.x - h.x, c.y - h.y, c.z - h.z }, hi = { c.x + h.x, c.y + h.y, c.z + h.z };
-            for (int i = 0; i < 3; i++)
-            {
-                inside &= o[i] > lo[i] && o[i] < hi[i];
-                if (Math.Abs(d[i]) < 1e-8f) { if (o[i] < lo[i] || o[i] > hi[i]) far = -1; continue; }
-                float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
-                near = Math.Max(near, Math.Min(t1, t2));
-                far = Math.Min(far, Math.Max(t1, t2));
-            }
+            Slab(ray.origin.x, ray.direction.x, lo.x, hi.x, ref near, ref far);
+            Slab(ray.origin.y, ray.direction.y, lo.y, hi.y, ref near, ref far);
+            Slab(ray.origin.z, ray.direction.z, lo.z, hi.z, ref near, ref far);
             distance = near;
-            return !inside && near <= far;
+            return near <= far;
+        }
+
+        static void Slab(float origin, float direction, float lo, float hi, ref float near, ref float far)
+        {
+            float t1 = (lo - origin) / direction, t2 = (hi - origin) / direction;
+            near = Math.Max(near, Math.Min(t1, t2));
+            far = Math.Min(far, Math.Max(t1, t2));
         }
     }
 
@@ -124,7 +123,9 @@ namespace UnityEngine
             foreach (Collider c in Colliders())
             {
                 float d;
-                if (!c.isTrigger && ((1 << c.gameObject.layer) & layerMask) != 0 && c.Enter(ray, out d) && d <= hit.distance)
+                // A ray that starts inside a collider does not hit it.
+                if (!c.isTrigger && ((1 << c.gameObject.layer) & layerMask) != 0 && (c.Closest(ray.origin) - ray.origin).magnitude > 0
+                    && c.Enter(ray, out d) && d <= hit.distance)
                     hit = new RaycastHit { collider = c, distance = d, point = ray.origin + ray.direction * d };
             }
             return hit.collider != null;
@@ -132,7 +133,7 @@ namespace UnityEngine
 
         static bool Overlap(Collider a, Collider b)
         {
-            if (a is SphereCollider s) return Vector3.Distance(b.Closest(s.worldCenter), s.worldCenter) <= s.radius;
+            if (a is SphereCollider s) return (b.Closest(s.worldCenter) - s.worldCenter).magnitude <= s.radius;
             if (b is SphereCollider) return Overlap(b, a);
             Vector3 d = a.worldCenter - b.worldCenter, h = a.half + b.half;
             return Math.Abs(d.x) <= h.x && Math.Abs(d.y) <= h.y && Math.Abs(d.z) <= h.z;
