@@ -38,6 +38,7 @@ public class TrainingTests : SceneTest
         LevelManager.Instance.Game_Elements.engimeSlider.value = 20;
         Assert.True(Host.Until(() => manager.expText.text == "Destroy the enemy turret", 300));
         Assert.Contains("Ammo Picked", log.ToString());
+        Assert.Null(Find<AmmoPickup>());
         Aim();
         Input.SetButton("Fire1", true);
         Assert.True(Host.Until(() => manager.expText.text == "You Have Completed The \n\n Training", 300));
