@@ -37,11 +37,7 @@ public static class Program
         Scenes.Level();
         Host.Frame();
         LevelManager.Instance.Game_Elements.engimeSlider.value = 20;
-        Press("Fire2");
-        Health enemy = UnityEngine.Object.FindObjectOfType<AITurretHandler>().GetComponent<Health>();
-        Input.SetButton("Fire1", true);
-        Host.Until(() => enemy.isDead, 600);
-        Input.SetButton("Fire1", false);
+        ShootEnemyDown();
         Console.WriteLine("Enemy turret down, train health " + UnityEngine.Object.FindObjectOfType<TrainHandler>().GetComponent<Health>().CurrentHealth);
         RailRoad junction = UnityEngine.Object.FindObjectOfType<RailRoad>();
         Host.Until(() => junction.junctionPanel.activeSelf, 1200);
@@ -71,14 +67,20 @@ public static class Program
         LevelManager.Instance.Game_Elements.engimeSlider.value = 20;
         Host.Until(() => UnityEngine.Object.FindObjectOfType<AmmoPickup>() == null, 600);
         LevelManager.Instance.Game_Elements.engimeSlider.value = 0;
+        ShootEnemyDown();
+        Host.Until(() => Host.sceneAsked != null, 600);
+        Console.WriteLine("Tutorial text: " + TutorialManager.Instance.expText.text.Replace("\n", " "));
+        PrintResult();
+    }
+
+    // Aim (Fire2), then hold Fire1 until the enemy turret is down.
+    static void ShootEnemyDown()
+    {
         Press("Fire2");
         Health enemy = UnityEngine.Object.FindObjectOfType<AITurretHandler>().GetComponent<Health>();
         Input.SetButton("Fire1", true);
         Host.Until(() => enemy.isDead, 600);
         Input.SetButton("Fire1", false);
-        Host.Until(() => Host.sceneAsked != null, 600);
-        Console.WriteLine("Tutorial text: " + TutorialManager.Instance.expText.text.Replace("\n", " "));
-        PrintResult();
     }
 
     public static void Press(string button)
