@@ -32,7 +32,6 @@ namespace UnityEngine
 
         internal Vector3 worldCenter { get { return transform.position + transform.rotation * center; } }
         internal abstract Vector3 Closest(Vector3 p);
-        internal abstract Vector3 half { get; }
 
         // Distance along the ray to where it enters this collider.
         internal abstract bool Enter(Ray ray, out float distance);
@@ -41,7 +40,6 @@ namespace UnityEngine
     public class SphereCollider : Collider
     {
         public float radius = 0.5f;
-        internal override Vector3 half { get { return new Vector3(radius, radius, radius); } }
 
         internal override Vector3 Closest(Vector3 p)
         {
@@ -62,7 +60,7 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 size = new Vector3(1, 1, 1);
-        internal override Vector3 half { get { return size * 0.5f; } }
+        internal Vector3 half { get { return size * 0.5f; } }
 
         internal override Vector3 Closest(Vector3 p)
         {
@@ -135,7 +133,7 @@ namespace UnityEngine
         {
             if (a is SphereCollider s) return (b.Closest(s.worldCenter) - s.worldCenter).magnitude <= s.radius;
             if (b is SphereCollider) return Overlap(b, a);
-            Vector3 d = a.worldCenter - b.worldCenter, h = a.half + b.half;
+            Vector3 d = a.worldCenter - b.worldCenter, h = ((BoxCollider)a).half + ((BoxCollider)b).half;
             return Math.Abs(d.x) <= h.x && Math.Abs(d.y) <= h.y && Math.Abs(d.z) <= h.z;
         }
 
