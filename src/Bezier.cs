@@ -36,12 +36,12 @@ public class Bezier : MonoBehaviour
         {
             positions = new Vector3[numOfPoints];
         }
-        // Samples start at t = 1/numOfPoints, so point0 itself is never placed; with 4 points t is
-        // 0.25, 0.5, 0.75, 1.
-        for (int i = 1; i < numOfPoints + 1; i++)
+        // Samples run from t = 0 to t = 1, so the line starts at point0 and ends at point3; with 4
+        // points t is 0, 1/3, 2/3, 1.
+        for (int i = 0; i < numOfPoints; i++)
         {
-            t = i / (float)numOfPoints;
-            positions[i - 1] = CalculateCubicBezierCurve(t, point0.position, point1.position, point2.position, point3.position);
+            t = numOfPoints > 1 ? i / (float)(numOfPoints - 1) : 0;
+            positions[i] = CalculateCubicBezierCurve(t, point0.position, point1.position, point2.position, point3.position);
             Debug.Log(t);
         }
         line.SetPositions(positions);

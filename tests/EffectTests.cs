@@ -23,8 +23,8 @@ public class EffectTests : SceneTest
         curve.point3 = points[3];
         Host.Frame();
         Assert.Equal(4, curve.line.positionCount);
-        Assert.Equal(1.5f, curve.line.GetPosition(0).x, 3);
-        Assert.Equal(2, curve.line.GetPosition(1).y, 3);
+        Assert.Equal(Vector3.zero, curve.line.GetPosition(0));
+        Assert.Equal(2, curve.line.GetPosition(1).x, 3);
         Assert.Equal(4, curve.line.GetPosition(3).y, 3);
     }
 
