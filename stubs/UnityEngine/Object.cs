@@ -22,10 +22,8 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject go in Host.objects.ToArray())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (c is T t && (!(c is Behaviour b) || b.enabled)) return t;
+            foreach (T t in Host.Active<T>())
+                if (!(t is Behaviour b) || b.enabled) return t;
             return null;
         }
 

@@ -107,12 +107,7 @@ namespace UnityEngine
 
         static List<Collider> Colliders()
         {
-            List<Collider> list = new List<Collider>();
-            foreach (GameObject go in Host.objects.ToArray())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (c is Collider col && col.enabled) list.Add(col);
-            return list;
+            return Host.Active<Collider>().FindAll(c => c.enabled);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
@@ -139,10 +134,9 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            foreach (GameObject go in Host.objects.ToArray())
+            foreach (Rigidbody body in Host.Active<Rigidbody>())
             {
-                Rigidbody body = go.GetComponent<Rigidbody>();
-                if (body == null || !go.activeInHierarchy) continue;
+                GameObject go = body.gameObject;
                 ConstantForce cf = go.GetComponent<ConstantForce>();
                 Vector3 f = body.force;
                 if (cf != null && cf.enabled) f += cf.force + go.transform.rotation * cf.relativeForce;
