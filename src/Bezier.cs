@@ -54,12 +54,12 @@ public class Bezier : MonoBehaviour
     Vector3 CalculateQuadradicBezierCurve(float t , Vector3 p0, Vector3 p1, Vector3 p2)
     {
         float u = 1 - t;
-        float tt = u * u;
-        float uu = t * t;
+        float uu = u * u;
+        float tt = t * t;
 
-        Vector3 p = tt * p0;
+        Vector3 p = uu * p0;
         p += 2 * u * t * p1;
-        p += uu * p2;
+        p += tt * p2;
 
         return p;
 
@@ -67,17 +67,16 @@ public class Bezier : MonoBehaviour
     Vector3 CalculateCubicBezierCurve(float t, Vector3 p0, Vector3 p1, Vector3 p2 ,Vector3 p3)
     {
         float u = 1 - t;
-        // Despite the names, tt and ttt hold powers of (1 - t), while uu and uuu hold powers of t.
-        float tt = u*u;
-        float ttt = u*u*u;
-        float uu = t * t;
-        float uuu = t * t * t;
+        float uu = u*u;
+        float uuu = u*u*u;
+        float tt = t * t;
+        float ttt = t * t * t;
         
         // Weights at t = 0.5 are 0.125, 0.375, 0.375 and 0.125, and they always sum to 1.
-        Vector3 p = ttt*p0;
-        p += 3*tt*t*p1;
-        p += 3*u*uu*p2;
-        p += uuu*p3;
+        Vector3 p = uuu*p0;
+        p += 3*uu*t*p1;
+        p += 3*u*tt*p2;
+        p += ttt*p3;
 
         return p;
 
