@@ -60,9 +60,8 @@ public class AITurretHandler : MonoBehaviour,IKillable
         }
 
         Vector3 targetDir = target.position - transform.position;
-        Vector3 tg = targetDir;
         // Aims along the line from this turret's origin to the player.
-        turret.tv.lookRoation = tg.normalized;
+        turret.tv.lookRoation = targetDir.normalized;
         turret.tv.tiltRotation = turret.gunBase.transform.forward;
         // The turret fires whenever it is aiming, and aiming follows the trigger enter and exit.
         turret.tv.fireInput = turret.tv.aiming;
